@@ -1,0 +1,37 @@
+using UnityEngine;
+
+/// <summary>
+/// Measures the screen height below floorPos in canvas units and converts it to banner units.
+/// </summary>
+public class BannerResize : MonoBehaviour
+{
+    public Transform floorPos;
+    private Canvas mainCanvas;
+
+    private void Awake()
+    {
+        mainCanvas = FindObjectOfType<Canvas>();
+        ResizeBanner();
+    }
+
+    private void ResizeBanner()
+    {
+        var canvasPosition = Camera.main.WorldToScreenPoint(floorPos.position);
+        // Dividing by the canvas scale factor gives canvas units rather than raw pixels.
+        var height = Screen.height - (int) (canvasPosition.y / mainCanvas.scaleFactor);
+        var sizePixels = pixelsToBannerSize( height );
+        Debug.Log( "Height: " + height );
+    }
+
+    private int bannerSizeToPixels( int size )
+    {
+        return size * Mathf.RoundToInt( Screen.dpi / 160 );
+    }
+
+    private int pixelsToBannerSize( int size )
+    {
+        // Banner units assume 160 dpi. If Screen.dpi rounds to 0 after dividing by 160, this
+        // integer division throws.
+        return size / Mathf.RoundToInt( Screen.dpi / 160 );
+	}
+}

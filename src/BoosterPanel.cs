@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class BoosterPanel : MonoBehaviour
+{
+    [SerializeField]
+    private UseBooterItem[] boosters;
+}

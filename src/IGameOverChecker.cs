@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour; adding it to an object changes nothing.
+/// </summary>
+public class IGameOverChecker : MonoBehaviour
+{
+    private void Awake()
+    {
+    }
+}
