@@ -27,7 +27,7 @@ public class DragInput : MonoBehaviour
     /// <summary>
     /// Down, update and up all run in one frame for a quick tap, giving a zero-length shot.
     /// </summary>
-    private void Update()
+    protected virtual void Update()
     {
         if (Input.GetMouseButtonDown(0))
         {

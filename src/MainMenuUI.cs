@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Random = UnityEngine.Random;
 
 /// <summary>
-/// Menu with two mode buttons whose click handlers have empty bodies.
+/// Menu with the two mode buttons: Arcade opens the endless game, Adventure the map select.
 /// </summary>
 public class MainMenuUI : MonoBehaviour
 {
@@ -19,17 +19,15 @@ public class MainMenuUI : MonoBehaviour
     {
         adventrueButton.onClick.AddListener( OnAdventrueButtonClicked );
         arcadeButton.onClick.AddListener( OnArcadeButtonClicked );
-        // This runs every time the menu wakes and deletes all saved PlayerPrefs.
-        PlayerPrefs.DeleteAll();
     }
 
     private void OnArcadeButtonClicked()
     {
-  
+        VScenesManager.LoadScene( VScenesManager.EndlessGame );
     }
 
     private void OnAdventrueButtonClicked()
     {
- 
+        VScenesManager.LoadScene( VScenesManager.AdventureGame );
     }
 }

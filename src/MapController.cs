@@ -198,10 +198,18 @@ public class MapController : MonoBehaviour
         }
         else
         {
-            // Game over needs both no arrows left and none still flying, so a flying last arrow
-            // can still win.
+            // Running out needs both no arrows left and none still flying, so a flying last arrow
+            // can still win. The first time in a level the more-arrows dialog is offered.
             if (player.ArrowNumber == 0 && AllArrowFinish())
             {
+                if (!isArrowContinued)
+                {
+                    isArrowContinued = true;
+                    EndGameInput();
+                    PauseTween();
+                    mapUI.moreArrowDialog.Show();
+                    return;
+                }
                 GameOver();
                 // A full-screen ad is shown along with the game-over dialog.
                 DevOne.ADS.AdsManager.Instance.ShowFull(false);

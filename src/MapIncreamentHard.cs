@@ -106,9 +106,8 @@ public class MapIncreamentHard : MonoBehaviour {
         }
     }
     private void UpdateEnemyShootSpeed(int currentWave) {
-        // Strict less-than means the last list entry is never used; that wave and later take
-        // DefaultSpeed.
-        if (currentWave < this.waveToShootSpeed.Count) {
+        // Waves past the list take DefaultSpeed.
+        if (currentWave <= this.waveToShootSpeed.Count) {
             this.EnemyShootSpeed = this.waveToShootSpeed[currentWave - 1].Speed;
         } else {
             this.EnemyShootSpeed = this.DefaultSpeed;
@@ -140,7 +139,7 @@ public class MapIncreamentHard : MonoBehaviour {
     /// </summary>
     private void UpdateArrowExactly(int currentWave) {
         float num = 1f;
-        if (currentWave < this.wavesToExactly.Count) {
+        if (currentWave <= this.wavesToExactly.Count) {
             num = this.wavesToExactly[currentWave - 1].Exactly;
         }
         this.ExactlyRadius = this.MinExactlyRadius / num;

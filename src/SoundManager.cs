@@ -44,7 +44,7 @@ public class SoundManager : Singleton<SoundManager>
         }
     }
 
-    void Destroy()
+    void OnDestroy()
     {
         Game.OnSoundChanged -= Game_OnSoundChanged;
     }

@@ -28,12 +28,22 @@ public class VerticleMove : MonoBehaviour
 
     private void Update()
     {
-        // Only x moves here, bouncing between 0 and 3 on Time.time. y and z keep their current
-        // values.
+        // y moves at Speed and turns back at LowY and HighY; x and z keep their current values.
+        y = transform.position.y + sign * Speed * Time.deltaTime;
+        if (y >= HighY)
+        {
+            y = HighY;
+            sign = -1;
+        }
+        else if (y <= LowY)
+        {
+            y = LowY;
+            sign = 1;
+        }
         transform.position = new Vector3
         (
-            Mathf.PingPong(Time.time, 3.0f),    
-            transform.position.y,            
+            transform.position.x,
+            y,
             transform.position.z
         );
     }

@@ -53,7 +53,7 @@ namespace BraveLin
             }
 
             pickObject.SetActive(true);
-            pickObject.transform.parent.SetParent(null);
+            pickObject.transform.SetParent(null);
             return pickObject;
         }
     }

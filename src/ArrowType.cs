@@ -1,0 +1,5 @@
+public enum ArrowType
+{
+    Normal,
+    Power
+}

@@ -1,0 +1,8 @@
+public enum ItemType
+{
+    Boom,
+    Ice,
+    Power,
+    Health,
+    Security
+}

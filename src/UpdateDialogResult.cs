@@ -1,0 +1,6 @@
+public enum UpdateDialogResult
+{
+    SKIP,
+    LATER,
+    UPDATE
+}
