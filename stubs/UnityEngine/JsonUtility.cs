@@ -51,7 +51,7 @@ namespace UnityEngine
                 var own = new List<FieldInfo>();
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!f.IsNotSerialized && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField)))
+                    if (!f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField)))
                         && !typeof(Object).IsAssignableFrom(f.FieldType) && Cloner.Serializable(f.FieldType))
                     {
                         own.Add(f);

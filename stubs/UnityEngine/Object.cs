@@ -26,7 +26,7 @@ namespace UnityEngine
         public int GetInstanceID() => instanceId;
 
         public override string ToString() => name + " (" + GetType().FullName + ")";
-        public override bool Equals(object other) => other is Object o ? this == o : other == null && !this;
+        public override bool Equals(object other) => ReferenceEquals(this, other) || (other == null && !this);
         public override int GetHashCode() => instanceId;
 
         public static bool operator ==(Object a, Object b)
@@ -196,7 +196,7 @@ namespace UnityEngine
                 bool engine = type.Assembly == EngineAssembly;
                 foreach (var f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized || (!engine && (f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField)))
+                    if (f.IsDefined(typeof(NonSerializedAttribute), false) || (!engine && (f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField)))
                         || !Serializable(f.FieldType))))
                     {
                         continue;
