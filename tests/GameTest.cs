@@ -39,6 +39,19 @@ namespace Tests
             return UnityEngine.Object.FindObjectOfType<T>();
         }
 
+        /// <summary>
+        /// An inspector field as the scene set it.
+        /// </summary>
+        protected static T Field<T>(object target, string name)
+        {
+            for (var type = target.GetType(); type != null; type = type.BaseType)
+            {
+                var field = type.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+                if (field != null) return (T)field.GetValue(target);
+            }
+            throw new ArgumentException(name);
+        }
+
         protected static string TextOf(string name)
         {
             var text = GameHost.Find<Text>(name);
@@ -69,7 +82,6 @@ namespace Tests
         public void Dispose()
         {
             Engine.Log = Console.WriteLine;
-            Engine.Reset(Path.GetTempPath());
             Directory.Delete(DataDirectory, true);
         }
     }
