@@ -314,10 +314,10 @@ namespace Example
             if (level == 40)
             {
                 var rope = Go("Rope");
-                rope.Add<Rope>("startPos", Go("RopeStart", null, 3f, 6f).transform, "endPos", Go("RopeEnd", null, 3f, 2f).transform,
+                rope.Add<Rope>("startPos", Go("RopeStart", null, 3f, 1f).transform, "endPos", Go("RopeEnd", null, 3f, -3f).transform,
                     "line", Go("RopeLine").Add<LineRenderer>());
                 Go("Level40").Add<Level40>("easeType", Ease.Linear, "star1", Star(6f, -2f).transform, "star2", Star(10f, 2f).transform);
-                var mover = Go("Mover", null, -3f, -3f, tag: TAGS.Obstacle);
+                var mover = Go("Mover", null, -3f, 3f, tag: TAGS.Obstacle);
                 Collider<BoxCollider2D>(mover, false, new Vector2(0.5f, 2f));
                 Tween(mover, DOTweenAnimationType.Move, new Vector3(0, 3f, 0), 2f, -1, LoopType.Yoyo, true);
                 mover.Add<PauseDoTweenUltil>();

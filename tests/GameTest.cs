@@ -81,6 +81,7 @@ namespace Tests
 
         public void Dispose()
         {
+            Engine.Reset(DataDirectory);
             Engine.Log = Console.WriteLine;
             Directory.Delete(DataDirectory, true);
         }

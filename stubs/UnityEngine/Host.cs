@@ -34,6 +34,14 @@ namespace UnityHost
 
         public static void Reset(string dataDirectory)
         {
+            // Everything goes as on quitting: OnDisable and OnDestroy run, so static events let go.
+            foreach (var go in Objects.ToArray())
+            {
+                if (!go.IsDestroyed && go.transform.Parent == null)
+                {
+                    DestroyNow(go);
+                }
+            }
             foreach (var go in Objects)
             {
                 go.IsDestroyed = true;
