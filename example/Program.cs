@@ -14,9 +14,10 @@ namespace Example
             string line;
             while (!host.Quit && (line = Console.ReadLine()) != null && line.Trim() != "quit")
             {
-                if (line.Trim().Length > 0)
+                var output = line.Trim().Length > 0 ? host.Run(line) : string.Empty;
+                if (output.Length > 0)
                 {
-                    Console.WriteLine(host.Run(line));
+                    Console.WriteLine(output);
                 }
             }
         }
