@@ -33,7 +33,6 @@ public class UIFadeFactory : MonoBehaviour
     {
         var target = GameObject.FindGameObjectsWithTag(TAGS.UICoinPos)[0].transform;
         var moveCoin = Instantiate(moveCoinPrefab, unit.hipTranforms.position, Quaternion.identity);
-        moveCoin.Coin = coin;
         moveCoin.SetCoin(coin).StartMoveTo(target).OnCompletion(() =>
         {
             Game.Gold += coin;
