@@ -25,13 +25,12 @@ public class BannerResize : MonoBehaviour
 
     private int bannerSizeToPixels( int size )
     {
-        return size * Mathf.RoundToInt( Screen.dpi / 160 );
+        return size * Mathf.Max( 1, Mathf.RoundToInt( Screen.dpi / 160 ) );
     }
 
     private int pixelsToBannerSize( int size )
     {
-        // Banner units assume 160 dpi. If Screen.dpi rounds to 0 after dividing by 160, this
-        // integer division throws.
-        return size / Mathf.RoundToInt( Screen.dpi / 160 );
+        // Banner units assume 160 dpi; a dpi below 80 (or unknown, 0) counts as 160.
+        return size / Mathf.Max( 1, Mathf.RoundToInt( Screen.dpi / 160 ) );
 	}
 }

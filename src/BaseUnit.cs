@@ -368,9 +368,14 @@ public abstract class BaseUnit : MonoBehaviour
         iceImage.gameObject.SetActive(true);
         animator.enabled = false;
         isShooting = false;
-        // Freezing stops every coroutine on this unit, including firing, reloading and the
-        // power-up timer.
+        // Freezing stops every coroutine on this unit, including firing and reloading; a running
+        // power-up timer starts again.
         StopAllCoroutines();
+        if (IsPowing)
+        {
+            powerRoutine = PowerRoutor();
+            StartCoroutine(powerRoutine);
+        }
         StartCoroutine(IceRoutine());
         DOTween.To(() => { return iceImage.fillAmount; }, x => iceImage.fillAmount = x, 1, 0.5f).Play()
             .OnComplete(() =>
@@ -498,7 +503,7 @@ public abstract class BaseUnit : MonoBehaviour
 
     public float GetHandAngle()
     {
-        return rightHand.localRotation.z - 90f;
+        return rightHand.localEulerAngles.z - 90f;
     }
 
     public virtual void OnDestroy()

@@ -36,6 +36,7 @@ public class DailyChecker : MonoBehaviour
         if (wrapper.data.Count > ClearDayNumber)
         {
             wrapper.data.Clear();
+            wrapper.data.Add(currentDay);
         }
         var jsonSave = JsonUtility.ToJson(wrapper);
         PlayerPrefs.SetString(DAILY_KEY, jsonSave);

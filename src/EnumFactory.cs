@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -58,10 +59,16 @@ public class EnumFactory<T> : MonoBehaviour
 
         foreach (var obj in poolDic[type])
         {
+            if (obj == null)
+            {
+                break;
+            }
             if (!obj.activeInHierarchy)
             {
                 obj.SetActive(true);
 
+                // Moved to the back, as the oldest-first order below expects.
+                poolDic[type] = new Queue<GameObject>(poolDic[type].Where(o => o != obj));
                 poolDic[type].Enqueue(obj);
 
                 return obj;

@@ -59,8 +59,8 @@ public class LeaderBoardDialog : MonoBehaviour
             contentScale.transform.DOScale(1f, 0.2f).SetEase(Ease.InOutBounce).Play();
         }
 
-        // Two quick calls start two routines; each clears rows and adds its own, so rows can be
-        // doubled.
+        // An earlier fill still adding rows is stopped, so rows are not doubled.
+        StopAllCoroutines();
         StartCoroutine(ShowRoutine(playerItems));
     }
 

@@ -102,6 +102,8 @@ public class MapPlayer : MonoBehaviour
         // Releases shorter than MinToShoot count as a cancelled aim and spend no arrow.
         if ( direction.magnitude < MinToShoot )
         {
+            RunIdle();
+            bowPower = 0;
             return;
         }
         if ( isGamePause || !canShoot )

@@ -71,7 +71,7 @@ public class MapUI : MonoBehaviour
     /// </summary>
     IEnumerator CoinIncreamentEffect(int coin)
     {
-        coverCoin = coin;
+        coverCoin += coin;
         yield return new WaitForSeconds(0.5f);
         for (int i = 0; i < coin; i++)
         {

@@ -10,14 +10,14 @@ public class SequenceDemo : MonoBehaviour
 
     private void Awake()
     {
-        // SetAutoKill(false) keeps tweenX alive after completing, so the P and R keys can still
-        // replay it.
+        // tweenX lives inside the sequence, so the P and R keys play and restart it through the sequence.
         tweenX = transform.DOMoveX(5f, 5f, false).OnRewind(OnRewind).SetAutoKill(false);
         // tweenY auto-kills and lives inside the sequence, so it is only replayed by restarting
         // the sequence.
         tweenY = transform.DOMoveY(5, 5f, false).OnRewind(OnYReWind);
 
-        sequence = DOTween.Sequence();
+        // SetAutoKill(false) keeps the sequence alive after completing, so Space can still restart it.
+        sequence = DOTween.Sequence().SetAutoKill(false);
         // Order: move X over 5s, log, wait 2s, log, move Y over 5s; about 12s in all.
         sequence.Append(tweenX)
             .AppendCallback(AppendCallBAck)
@@ -51,12 +51,12 @@ public class SequenceDemo : MonoBehaviour
 
         if (Input.GetKeyDown(KeyCode.P))
         {
-            tweenX.Play();
+            sequence.Play();
         }
 
         if (Input.GetKeyDown(KeyCode.R))
         {
-            tweenX.Restart(true);
+            sequence.Restart(true);
         }
     }
 }

@@ -16,6 +16,7 @@ public class TabsController : MonoBehaviour
                     OnTabButtonClicked(tab);
                 });
         }
+        ShowTab(StartTabIndex);
     }
 
     /// <summary>

@@ -73,7 +73,7 @@ namespace Tests
             Assert.DoesNotContain(Object.FindObjectsOfType<Player>(), p => !p.IsDead && p.CompareTag(TAGS.PlayerA));
         }
 
-        /// <summary>Ice collected by one player freezes the other.</summary>
+        /// <summary>Ice collected by one player freezes the other; a power-up still ends while frozen.</summary>
         [Fact]
         public void IceFreezesTheOpponent()
         {
@@ -82,10 +82,14 @@ namespace Tests
             var ice = Field<List<GameObject>>(spawner, "itemPrefabs").First(p => p.GetComponent<BaseItem>().Type == ItemType.Ice);
             var item = Object.Instantiate(ice, new Vector3(-6.5f, 3.25f, 0), Quaternion.identity);
             item.GetComponent<Rigidbody2D>().gravityScale = 0f;
+            var b = Living(TAGS.PlayerB);
+            b.TakePowerItem();
             DragShot(new Vector2(-8f, -1f), 60f, 1.6f);
             Host.Wait(1f);
-            Assert.True(Field<UnityEngine.UI.Image>(Living(TAGS.PlayerB), "iceImage").gameObject.activeSelf);
+            Assert.True(Field<UnityEngine.UI.Image>(b, "iceImage").gameObject.activeSelf);
             Assert.False(Field<UnityEngine.UI.Image>(Living(TAGS.PlayerA), "iceImage").gameObject.activeSelf);
+            Host.Wait(b.PowerTime);
+            Assert.False(b.IsPowing);
         }
 
         /// <summary>The pause dialog stops time; resume goes on, replay restarts the duel, menu goes home.</summary>

@@ -89,6 +89,13 @@ namespace Tests
             Assert.NotSame(p1, p2);
             Assert.Same(p1, factory.SpawnWithMax(ArrowType.Power, 1));
             Assert.Same(p2, factory.SpawnWithMax(ArrowType.Power, 1));
+            p1.SetActive(false);
+            Assert.Same(p1, factory.SpawnWithMax(ArrowType.Power, 1));
+            Assert.Same(p2, factory.SpawnWithMax(ArrowType.Power, 1));
+            p1.SetActive(false);
+            UnityEngine.Object.Destroy(p1);
+            Engine.Step();
+            Assert.True(factory.SpawnWithMax(ArrowType.Power, 1) != null);
         }
 
         /// <summary>SaveUtil and IntSaver store values, fall back to defaults, and keep them across runs.</summary>

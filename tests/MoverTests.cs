@@ -68,7 +68,7 @@ namespace Tests
             Near(new Vector3(4, 0), sun.transform.position);
         }
 
-        /// <summary>SequenceDemo moves x, then y after its interval, and Space restarts it; PauseDoTweenUltil pauses on Space, resumes on R.</summary>
+        /// <summary>SequenceDemo moves x, then y after its interval, and Space or R restarts it, also once done; PauseDoTweenUltil pauses on Space, resumes on R.</summary>
         [Fact]
         public void TweenDemosFollowTheirKeys()
         {
@@ -86,6 +86,13 @@ namespace Tests
             Engine.Run(7);
             Near(new Vector3(5, 5), demo.position);
             Assert.Equal(2, Log.Count(l => l == "AppendCallBAck"));
+            Engine.PressKey(KeyCode.Space);
+            Engine.Step();
+            Assert.InRange(demo.position.x, 0f, 0.2f);
+            Engine.Run(13);
+            Engine.PressKey(KeyCode.R);
+            Engine.Step();
+            Assert.InRange(demo.position.x, 0f, 0.2f);
 
             Open("Level40");
             var mover = Named("Mover").transform;
