@@ -10,13 +10,15 @@ public class SequenceDemo : MonoBehaviour
 
     private void Awake()
     {
-        // tweenX lives inside the sequence, so the P and R keys play and restart it through the sequence.
+        // tweenX lives inside the sequence, so the P and R keys play and restart it through the
+        // sequence.
         tweenX = transform.DOMoveX(5f, 5f, false).OnRewind(OnRewind).SetAutoKill(false);
         // tweenY auto-kills and lives inside the sequence, so it is only replayed by restarting
         // the sequence.
         tweenY = transform.DOMoveY(5, 5f, false).OnRewind(OnYReWind);
 
-        // SetAutoKill(false) keeps the sequence alive after completing, so Space can still restart it.
+        // SetAutoKill(false) keeps the sequence alive after completing, so Space can still restart
+        // it.
         sequence = DOTween.Sequence().SetAutoKill(false);
         // Order: move X over 5s, log, wait 2s, log, move Y over 5s; about 12s in all.
         sequence.Append(tweenX)
