@@ -18,7 +18,7 @@ public class BannerResize : MonoBehaviour
     {
         var canvasPosition = Camera.main.WorldToScreenPoint(floorPos.position);
         // Dividing by the canvas scale factor gives canvas units rather than raw pixels.
-        var height = Screen.height - (int) (canvasPosition.y / mainCanvas.scaleFactor);
+        var height = (int) ((Screen.height - canvasPosition.y) / mainCanvas.scaleFactor);
         var sizePixels = pixelsToBannerSize( height );
         Debug.Log( "Height: " + height );
     }

@@ -14,6 +14,7 @@ public abstract class BaseUnit : MonoBehaviour
     public event Action<int, int> OnHealthChanged;
     public bool IsPowing = false;
     IEnumerator powerRoutine;
+    Coroutine securityRoutine;
 
     private int health;
     /// <summary>
@@ -290,8 +291,8 @@ public abstract class BaseUnit : MonoBehaviour
 
     public virtual void SetHealth(int health)
     {
-        Health = health;
         HealthMax = health;
+        Health = health;
     }
 
     public virtual void TakeDamge(int Damage)
@@ -441,8 +442,12 @@ public abstract class BaseUnit : MonoBehaviour
         securityKeeper.transform.DOScale(2f, .5f).SetEase(Ease.OutBounce).Play();
         securityKeeper.gameObject.SetActive(true);
         // The timer runs on the shield object, so stopping this unit's coroutines does not cut the
-        // shield short.
-        var routine = securityKeeper.StartCoroutine(SecurityDurationRoutine(delayTime));
+        // shield short; a new shield stops the earlier timer.
+        if (securityRoutine != null)
+        {
+            securityKeeper.StopCoroutine(securityRoutine);
+        }
+        securityRoutine = securityKeeper.StartCoroutine(SecurityDurationRoutine(delayTime));
     }
 
     IEnumerator SecurityDurationRoutine(float delayTime)

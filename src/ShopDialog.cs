@@ -73,7 +73,7 @@ public class ShopDialog : BaseDialog
     public override BaseDialog Hide(Action completion = null)
     {
         Time.timeScale = 1;
-        base.Hide();
+        base.Hide(completion);
         return this;
     }
 
