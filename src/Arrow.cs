@@ -171,7 +171,7 @@ public class Arrow : MonoBehaviour
         }
         
         var item = col.GetComponent<BaseItem>();
-        if ((bool) item)
+        if (item)
         {
             item.Collected( controlUnit );
             this.PostEvent( EventID.ItemCollected, item );
@@ -180,7 +180,7 @@ public class Arrow : MonoBehaviour
         
         
         var body = col.GetComponent<BodyElement>();
-        if ((bool) body)
+        if (body)
         {
             var collisionInfo = new CollisionInfo();
             // Head hits set a finite break force on the head joint, so it can come off.

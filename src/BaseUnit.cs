@@ -234,7 +234,7 @@ public abstract class BaseUnit : MonoBehaviour
                 UIFadeFactory.Instance.MakeMoveCoin(10, this);
             }
 
-            Extension.PostEvent(this, EventID.UnitHeadHitDamage, this);
+            this.PostEvent(EventID.UnitHeadHitDamage, this);
         }
         else
             
@@ -304,7 +304,7 @@ public abstract class BaseUnit : MonoBehaviour
         if (IsDead)
         {
             // The event payload is true when the dead unit is tagged PlayerA.
-            Extension.PostEvent(this, EventID.UnitDead, gameObject.CompareTag(TAGS.PlayerA));
+            this.PostEvent(EventID.UnitDead, gameObject.CompareTag(TAGS.PlayerA));
             Dead();
         }
 

@@ -7,7 +7,7 @@ public class BoomItem : BaseItem {
     /// The blast effect is spawned with the prefab's own rotation, not the item's.
     /// </summary>
     public void Explosition() {
-        Instantiate<GameObject>(boomForceParticle, transform.position, boomForceParticle.transform.rotation);
+        Instantiate(boomForceParticle, transform.position, boomForceParticle.transform.rotation);
     }
     /// <summary>
     /// Any trigger contact sets off the bomb, whoever touches it; deactivating first returns it to

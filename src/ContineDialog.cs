@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 public class ContineDialog : BaseDialog {
@@ -28,15 +27,15 @@ public class ContineDialog : BaseDialog {
     /// </summary>
     private void OnEnable() {
         this.continueClicked = 0;
-        this.replayButton.onClick.AddListener(new UnityAction(this.OnReplayButtonClicked));
-        this.continueButton.onClick.AddListener(new UnityAction(this.OnContinueButtonClicked));
+        this.replayButton.onClick.AddListener(this.OnReplayButtonClicked);
+        this.continueButton.onClick.AddListener(this.OnContinueButtonClicked);
         base.StartCoroutine(this.TimeLeftRountine());
         this.noNetworkText.text = string.Empty;
         this.IsContinueClicked = false;
     }
     private void OnDisable() {
-        this.replayButton.onClick.RemoveListener(new UnityAction(this.OnReplayButtonClicked));
-        this.continueButton.onClick.RemoveListener(new UnityAction(this.OnContinueButtonClicked));
+        this.replayButton.onClick.RemoveListener(this.OnReplayButtonClicked);
+        this.continueButton.onClick.RemoveListener(this.OnContinueButtonClicked);
     }
     private void Instance_OnRewardResult(bool rewarded) {
     }

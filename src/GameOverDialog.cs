@@ -1,7 +1,6 @@
 using System.Collections;
 using DG.Tweening;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 public class GameOverDialog : MonoBehaviour {
@@ -26,9 +25,9 @@ public class GameOverDialog : MonoBehaviour {
     [SerializeField]
     private Transform content;
     private void Start() {
-        this.replayButton.onClick.AddListener(new UnityAction(this.OnReplayButtonClicked));
-        this.menuButton.onClick.AddListener(new UnityAction(this.OnMenuButtonClicked));
-        this.topGameButton.onClick.AddListener(new UnityAction(this.OnTopGameButtonClicked));
+        this.replayButton.onClick.AddListener(this.OnReplayButtonClicked);
+        this.menuButton.onClick.AddListener(this.OnMenuButtonClicked);
+        this.topGameButton.onClick.AddListener(this.OnTopGameButtonClicked);
     }
     private void OnTopGameButtonClicked() {
         DevOne.ADS.AdsManager.Instance.ShowFull(false);
@@ -53,7 +52,7 @@ public class GameOverDialog : MonoBehaviour {
         int num = (wave - 1) * 8 + headShot * 3 + killNumber * 2;
         this.StoreCoin = num;
         base.StartCoroutine(this.CoinCount(num));
-        this.content.DOScale(1f, 0.1f).SetEase(Ease.InOutBounce).Play<Tweener>();
+        this.content.DOScale(1f, 0.1f).SetEase(Ease.InOutBounce).Play();
     }
     private IEnumerator CoinCount(int coin) {
         this.isCollected = false;

@@ -70,7 +70,7 @@ public class ItemSpawner : MonoBehaviour {
                 return gameObject;
             }
         }
-        GameObject gameObject2 = Instantiate<GameObject>(prefabDiction[type]);
+        GameObject gameObject2 = Instantiate(prefabDiction[type]);
         itemsPool[type].Add(gameObject2);
         return gameObject2;
     }

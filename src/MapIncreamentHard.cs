@@ -94,7 +94,7 @@ public class MapIncreamentHard : MonoBehaviour {
     private void UpdateItemSpawnSpeed(int CurrentWave) {
         // Example: 5 - 20 * 0.05 = 4 seconds at wave 20; from wave 60 on it stays at the 2 second
         // floor.
-        float rate = this.MaxSpawnItemTime - (float)CurrentWave * this.ReduceTime;
+        float rate = this.MaxSpawnItemTime - CurrentWave * this.ReduceTime;
         if (rate < this.MinSpawnItemTime) {
             rate = this.MinSpawnItemTime;
         }

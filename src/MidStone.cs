@@ -37,7 +37,7 @@ public class MidStone : MonoBehaviour {
         this.FadeAllArrow();
         this.stoneRender.GetComponent<Collider2D>().enabled = false;
         // The object is hidden only after the fade ends, 0.1 seconds of delay plus FadeDuration.
-        this.stoneRender.DOFade(0f, this.FadeDuration).SetDelay(0.1f).Play<Tweener>().OnComplete<Tweener>(delegate {
+        this.stoneRender.DOFade(0f, this.FadeDuration).SetDelay(0.1f).Play().OnComplete(delegate {
             base.gameObject.SetActive(false);
         });
     }

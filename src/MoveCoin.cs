@@ -23,7 +23,7 @@ public class MoveCoin : MonoBehaviour {
     public MoveCoin StartMoveTo(Transform t) {
         this.uiTranform = t;
         base.transform.localScale = Vector3.one;
-        base.transform.DOScale(2f, 0.2f).Play<Tweener>().SetEase(Ease.InOutBounce).OnComplete<Tweener>(delegate {
+        base.transform.DOScale(2f, 0.2f).Play().SetEase(Ease.InOutBounce).OnComplete(delegate {
             base.StartCoroutine(this.MoveRoutine());
         });
         return this;

@@ -51,8 +51,8 @@ public class MultiplyGame : MonoBehaviour {
         this.StartGame();
     }
     private void StartGame() {
-        this.RegisterListener(EventID.UnitDead, new System.Action<object>(this.OnUnitDead));
-        this.RegisterListener(EventID.ItemCollected, new System.Action<object>(this.OnItemCollect));
+        this.RegisterListener(EventID.UnitDead, this.OnUnitDead);
+        this.RegisterListener(EventID.ItemCollected, this.OnItemCollect);
         this.UpdateDisplayScore(this.aScore, this.bScore);
         base.StartCoroutine(this.DelayCreateA(0f));
         base.StartCoroutine(this.DelayCreateB(0f));
@@ -140,7 +140,7 @@ public class MultiplyGame : MonoBehaviour {
     /// </summary>
     private IEnumerator DelayCreateA(float delayTime) {
         yield return new WaitForSeconds(delayTime);
-        GameObject go = UnityEngine.Object.Instantiate<GameObject>(this.playerAPrefab);
+        GameObject go = Instantiate(this.playerAPrefab);
         this.playerA = go.GetComponent<Player>();
         this.stoneA = MapSpawner.Instance.CreateStone();
         this.stoneA.SetUnit(this.playerA);
@@ -154,7 +154,7 @@ public class MultiplyGame : MonoBehaviour {
     }
     private IEnumerator DelayCreateB(float delayTime) {
         yield return new WaitForSeconds(delayTime);
-        GameObject go = UnityEngine.Object.Instantiate<GameObject>(this.playerBPrefab);
+        GameObject go = Instantiate(this.playerBPrefab);
         this.playerB = go.GetComponent<Player>();
         this.stoneB = MapSpawner.Instance.CreateStone();
         this.stoneB.SetUnit(this.playerB);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 public class MultiplyGameUI : MonoBehaviour {
@@ -15,7 +14,7 @@ public class MultiplyGameUI : MonoBehaviour {
     [SerializeField]
     protected MutilplyPauseDialog multilpyPauseDialog;
     private void Awake() {
-        this.pauseButton.onClick.AddListener(new UnityAction(this.OnPauseButtonClicked));
+        this.pauseButton.onClick.AddListener(this.OnPauseButtonClicked);
         MultiplyGameUI.Instance = this;
     }
     private void OnPauseButtonClicked() {

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 public class PauseDialog : BaseDialog {
@@ -11,9 +10,9 @@ public class PauseDialog : BaseDialog {
     [SerializeField]
     private Button menuButton;
     private void Start() {
-        this.menuButton.onClick.AddListener(new UnityAction(this.OnMenuButtonClicked));
-        this.resumeButton.onClick.AddListener(new UnityAction(this.OnResumeButtonClicked));
-        this.replayButton.onClick.AddListener(new UnityAction(this.OnReplayButtonClicked));
+        this.menuButton.onClick.AddListener(this.OnMenuButtonClicked);
+        this.resumeButton.onClick.AddListener(this.OnResumeButtonClicked);
+        this.replayButton.onClick.AddListener(this.OnReplayButtonClicked);
     }
     private void OnReplayButtonClicked() {
         Time.timeScale = 1f;
