@@ -7,9 +7,8 @@ public class ArcUtil
     /// </summary>
     public static Vector3[] GetLinePosion(Vector3 source, float V, float angle, int segments, float G, float scale, float delta)
     {
-        // Named as a time value but holds the scaled acceleration. G should be negative to get a
-        // downward curve.
-        float individualtime = G * scale;
+        // G should be negative to get a downward curve.
+        float acceleration = G * scale;
         Vector3[] interpolatedPoints = new Vector3[segments + 1];
         // Makes x step left for angles where cos is negative.
         float sign = Mathf.Sign(Mathf.Cos(angle));
@@ -20,7 +19,7 @@ public class ArcUtil
             float x = i * delta * sign;
             float t = getT(x, V, angle);
             // y = v·sinθ·t + ½·a·t²; e.g. V 10, 45°, t 0.5 and a -9.81 gives about 2.31.
-            float y = V * Mathf.Sin(angle) * t + 0.5f * individualtime * t * t;
+            float y = V * Mathf.Sin(angle) * t + 0.5f * acceleration * t * t;
             interpolatedPoints[i] = new Vector3(x, y, 0) + source;
         }
         return interpolatedPoints;

@@ -99,7 +99,6 @@ public class Arrow : MonoBehaviour
         {
             force = Vector2.zero - force;
         }
-        var sdf = Vector2.zero;
         rib.AddForce( force, ForceMode2D.Impulse );
     }
 
@@ -116,7 +115,6 @@ public class Arrow : MonoBehaviour
         rib.isKinematic = false;
         isShooting = true;
         trailRenderer.gameObject.SetActive(true); 
-        var sdf = Vector2.zero;
         rib.angularVelocity = 0;
         // The x component is negated, so callers pass a velocity expressed in the flipped frame.
         velocity.x = -velocity.x;

@@ -18,8 +18,8 @@ public class ForceBoom : MonoBehaviour {
         Singleton<SoundManager>.Instance.PlayOneShot("explosion");
     }
     private void MakeEffectToUnit() {
-        BaseUnit[] array = FindObjectsOfType<BaseUnit>();
-        foreach (BaseUnit baseUnit in array) {
+        BaseUnit[] units = FindObjectsOfType<BaseUnit>();
+        foreach (BaseUnit baseUnit in units) {
             // Distance is measured from each unit's hip transform, and only units strictly closer
             // than Range are affected.
             if (Vector2.Distance(baseUnit.hipTranforms.position, base.transform.position) < Range) {

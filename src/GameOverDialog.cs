@@ -49,9 +49,9 @@ public class GameOverDialog : MonoBehaviour {
         this.headShotText.text = "HEADSHOT  " + headShot;
         this.exactlyText.text = "KILLED NUMBER:" + killNumber;
         // Example: wave 5, 2 headshots, 10 kills gives 4 * 8 + 2 * 3 + 10 * 2 = 58 coins.
-        int num = (wave - 1) * 8 + headShot * 3 + killNumber * 2;
-        this.StoreCoin = num;
-        base.StartCoroutine(this.CoinCount(num));
+        int coin = (wave - 1) * 8 + headShot * 3 + killNumber * 2;
+        this.StoreCoin = coin;
+        base.StartCoroutine(this.CoinCount(coin));
         this.content.DOScale(1f, 0.1f).SetEase(Ease.InOutBounce).Play();
     }
     private IEnumerator CoinCount(int coin) {

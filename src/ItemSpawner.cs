@@ -23,9 +23,9 @@ public class ItemSpawner : MonoBehaviour {
     /// Each prefab must carry a BaseItem, and no two prefabs may share a Type, or Add throws.
     /// </summary>
     private void Awake() {
-        foreach (GameObject gameObject in itemPrefabs) {
-            BaseItem component = gameObject.GetComponent<BaseItem>();
-            prefabDiction.Add(component.Type, gameObject);
+        foreach (GameObject prefab in itemPrefabs) {
+            BaseItem baseItem = prefab.GetComponent<BaseItem>();
+            prefabDiction.Add(baseItem.Type, prefab);
         }
         if (SpawnOnStart) {
             Spawn();
@@ -47,10 +47,10 @@ public class ItemSpawner : MonoBehaviour {
             if (baseItem.Type == ItemType.Boom) {
                 // Bombs ignore the Start/End line: int Random.Range gives 8 or 9, with a random
                 // sign, so x is one of -9, -8, 8, 9 at the start height.
-                float num = Random.Range(8, 10);
-                float num2 = (Random.value > 0.5f) ? 1f : -1f;
+                float distance = Random.Range(8, 10);
+                float sign = (Random.value > 0.5f) ? 1f : -1f;
                 itemPos = StartTransform.position;
-                itemPos.x = num * num2;
+                itemPos.x = distance * sign;
             } else {
                 // Other items land at a random point on the segment between StartTransform and
                 // EndTransform.
@@ -64,15 +64,15 @@ public class ItemSpawner : MonoBehaviour {
             itemsPool.Add(type, new List<GameObject>());
         }
         // First inactive pooled instance wins; a new one is created only when all are in use.
-        foreach (GameObject gameObject in itemsPool[type]) {
-            if (!gameObject.activeInHierarchy) {
-                gameObject.SetActive(true);
-                return gameObject;
+        foreach (GameObject pooledItem in itemsPool[type]) {
+            if (!pooledItem.activeInHierarchy) {
+                pooledItem.SetActive(true);
+                return pooledItem;
             }
         }
-        GameObject gameObject2 = Instantiate(prefabDiction[type]);
-        itemsPool[type].Add(gameObject2);
-        return gameObject2;
+        GameObject newItem = Instantiate(prefabDiction[type]);
+        itemsPool[type].Add(newItem);
+        return newItem;
     }
     public void StopSpawn() {
         StopAllCoroutines();

@@ -41,7 +41,6 @@ internal class MapArrow : MonoBehaviour
 
     private void UpdateGraphic()
     {
-        Vector2 v = rib.velocity;
         float rot = Mathf.Atan2(rib.velocity.y, rib.velocity.x) * Mathf.Rad2Deg;
         graphic.rotation = Quaternion.Euler(0, 0, rot);
     }

@@ -138,11 +138,11 @@ public class MapIncreamentHard : MonoBehaviour {
     /// get radius 5.
     /// </summary>
     private void UpdateArrowExactly(int currentWave) {
-        float num = 1f;
+        float exactly = 1f;
         if (currentWave <= this.wavesToExactly.Count) {
-            num = this.wavesToExactly[currentWave - 1].Exactly;
+            exactly = this.wavesToExactly[currentWave - 1].Exactly;
         }
-        this.ExactlyRadius = this.MinExactlyRadius / num;
+        this.ExactlyRadius = this.MinExactlyRadius / exactly;
         // Guards a zero radius, which happens only if MinExactlyRadius is zero.
         if (this.ExactlyRadius == 0f) {
             this.ExactlyRadius = 0.9f;

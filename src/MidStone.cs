@@ -42,9 +42,9 @@ public class MidStone : MonoBehaviour {
         });
     }
     private void FadeAllArrow() {
-        Arrow[] componentsInChildren = base.GetComponentsInChildren<Arrow>();
-        for (int i = 0; i < componentsInChildren.Length; i++) {
-            componentsInChildren[i].FadeForMidStone(this.FadeDuration);
+        Arrow[] arrows = base.GetComponentsInChildren<Arrow>();
+        for (int i = 0; i < arrows.Length; i++) {
+            arrows[i].FadeForMidStone(this.FadeDuration);
         }
     }
 }

@@ -98,9 +98,9 @@ public class MultiplyGame : MonoBehaviour {
         if (this.IsWined) {
             return;
         }
-        bool winner = (bool)obj;
+        bool isPlayerADead = (bool)obj;
         this.currentMatch++;
-        if (winner) {
+        if (isPlayerADead) {
             this.bScore++;
             base.StartCoroutine(this.DelayCreateA(this.delayCreateTime));
         } else {

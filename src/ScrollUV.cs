@@ -17,10 +17,10 @@ public class ScrollUV : MonoBehaviour
 
     private void Update()
     {
-        var temp = material.mainTextureOffset;
+        var offset = material.mainTextureOffset;
 
         // The offset moves by Speed per second, independent of frame rate.
-        temp.x += Speed * Time.deltaTime;
-        material.mainTextureOffset = temp;
+        offset.x += Speed * Time.deltaTime;
+        material.mainTextureOffset = offset;
     }
 }

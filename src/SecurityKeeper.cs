@@ -10,7 +10,7 @@ public class SecurityKeeper : MonoBehaviour {
     /// would not pick that layer.
     /// </summary>
     private void SetColliderMask(string layerNamer) {
-        int num = LayerMask.NameToLayer(layerNamer);
-        pointEffector.colliderMask = (1 << num);
+        int layer = LayerMask.NameToLayer(layerNamer);
+        pointEffector.colliderMask = (1 << layer);
     }
 }

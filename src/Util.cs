@@ -22,11 +22,9 @@ public class Util
         {
             // Degrees measured from +Y toward the direction, with x mirrored for PlayerB; (1,0)
             // gives 90, or -90 for PlayerB.
-            var temp10 = Mathf.Atan2(-direction.x, direction.y);
-            return temp10 * Mathf.Rad2Deg;
+            return Mathf.Atan2(-direction.x, direction.y) * Mathf.Rad2Deg;
         }
-        var temp = Mathf.Atan2(direction.x, direction.y);
-        return temp * Mathf.Rad2Deg;
+        return Mathf.Atan2(direction.x, direction.y) * Mathf.Rad2Deg;
     }
 
     public static void ResetTransform(Transform t)
@@ -59,13 +57,13 @@ public class Util
         float angle = alpha * Mathf.Deg2Rad;
         float g = Physics2D.gravity.y * gravityScale;
 
-        var temp1 = g * linearDis * linearDis;
+        var top = g * linearDis * linearDis;
         
         // g is negative, so this must be too; a target on or above the launch line makes Sqrt
         // return NaN.
-        var temp2 = 2 * Mathf.Cos(angle) * Mathf.Cos(angle) * (height - Mathf.Tan(angle) * linearDis);
+        var bottom = 2 * Mathf.Cos(angle) * Mathf.Cos(angle) * (height - Mathf.Tan(angle) * linearDis);
 
-        var velocity = Mathf.Sqrt(temp1 / temp2);
+        var velocity = Mathf.Sqrt(top / bottom);
 
         return velocity;
 
