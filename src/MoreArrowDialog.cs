@@ -33,7 +33,7 @@ public class MoreArrowDialog : MapContinueDialog
         // reopened.
         if (Game.Gold >= NeedGold)
         {
-            Game.Gold -= 500;
+            Game.Gold -= NeedGold;
             DisposeCounterRoutine();
             Hide();
             CallBackByCloseButton();
